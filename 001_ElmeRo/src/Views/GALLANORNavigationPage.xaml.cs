@@ -1,0 +1,33 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ElmeRo.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class GALLANORNavigationPage : NavigationPage
+    {
+        public GALLANORNavigationPage()
+        {
+            InitializeComponent();
+        }
+
+        public GALLANORNavigationPage(Page root) : base(root)
+        {
+            InitializeComponent();
+            // An empty title on the root gives pages pushed over it a back arrow with no text.
+            NavigationPage.SetBackButtonTitle(root, "");
+
+        }
+
+
+        /// <summary>
+        /// Pages pushed later need this call; only the root gets it in the constructor.
+        /// </summary>
+        public void SetBackButtonTitle(Page page)
+        {
+            string title = "";
+                 NavigationPage.SetBackButtonTitle(page, title);
+        }
+
+    }
+}

@@ -1,0 +1,17 @@
+using ElmeRo.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ElmeRo.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class GuarantorView : ContentPage
+    {
+        public GuarantorView()
+        {
+            // Builds the XAML page; the validators that the check-mark bindings reference exist
+            // only after this.
+            InitializeComponent();
+        }
+    }
+}
