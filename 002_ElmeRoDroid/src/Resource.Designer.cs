@@ -945,6 +945,250 @@ namespace ElmeRo.Droid {
 			
 			private Styleable() {
 			}
+			
+			public static int[] ActionBar;
+			
+			public static int[] ActionBarLayout;
+			
+			public static int[] ActionMenuItemView;
+			
+			public static int[] ActionMenuView;
+			
+			public static int[] ActionMode;
+			
+			public static int[] ActivityChooserView;
+			
+			public static int[] AlertDialog;
+			
+			public static int[] AnimatedStateListDrawableCompat;
+			
+			public static int[] AnimatedStateListDrawableItem;
+			
+			public static int[] AnimatedStateListDrawableTransition;
+			
+			public static int[] AppBarLayout;
+			
+			public static int[] AppBarLayoutStates;
+			
+			public static int[] AppBarLayout_Layout;
+			
+			public static int[] AppCompatImageView;
+			
+			public static int[] AppCompatSeekBar;
+			
+			public static int[] AppCompatTextHelper;
+			
+			public static int[] AppCompatTextView;
+			
+			public static int[] AppCompatTheme;
+			
+			public static int[] BottomAppBar;
+			
+			public static int[] BottomNavigationView;
+			
+			public static int[] BottomSheetBehavior_Layout;
+			
+			public static int[] ButtonBarLayout;
+			
+			public static int[] CardView;
+			
+			public static int[] Chip;
+			
+			public static int[] ChipGroup;
+			
+			public static int[] CollapsingToolbarLayout;
+			
+			public static int[] CollapsingToolbarLayout_Layout;
+			
+			public static int[] ColorStateListItem;
+			
+			public static int[] CompoundButton;
+			
+			public static int[] CoordinatorLayout;
+			
+			public static int[] CoordinatorLayout_Layout;
+			
+			public static int[] DesignTheme;
+			
+			public static int[] DrawableStates;
+			
+			public static int[] DrawerArrowToggle;
+			
+			public static int[] FloatingActionButton;
+			
+			public static int[] FloatingActionButton_Behavior_Layout;
+			
+			public static int[] FlowLayout;
+			
+			public static int[] FontFamily;
+			
+			public static int[] FontFamilyFont;
+			
+			public static int[] ForegroundLinearLayout;
+			
+			public static int[] Fragment;
+			
+			public static int[] FragmentContainerView;
+			
+			public static int[] GradientColor;
+			
+			public static int[] GradientColorItem;
+			
+			public static int[] ItemsViewRendererTheme;
+			
+			public static int[] LinearLayoutCompat;
+			
+			public static int[] LinearLayoutCompat_Layout;
+			
+			public static int[] ListPopupWindow;
+			
+			public static int[] MaterialButton;
+			
+			public static int[] MaterialCardView;
+			
+			public static int[] MaterialComponentsTheme;
+			
+			public static int[] MediaRouteButton;
+			
+			public static int[] MenuGroup;
+			
+			public static int[] MenuItem;
+			
+			public static int[] MenuView;
+			
+			public static int[] NavigationView;
+			
+			public static int[] PopupWindow;
+			
+			public static int[] PopupWindowBackgroundState;
+			
+			public static int[] ProgressWheel;
+			
+			public static int[] RecycleListView;
+			
+			public static int[] RecyclerView;
+			
+			public static int[] ScrimInsetsFrameLayout;
+			
+			public static int[] ScrollingViewBehavior_Layout;
+			
+			public static int[] SearchView;
+			
+			public static int[] SfCheckBox;
+			
+			public static int[] SfRotator;
+			
+			public static int[] SfSegmentedControl;
+			
+			public static int[] SignaturePadView;
+			
+			public static int[] Snackbar;
+			
+			public static int[] SnackbarLayout;
+			
+			public static int[] Spinner;
+			
+			public static int[] StateListDrawable;
+			
+			public static int[] StateListDrawableItem;
+			
+			public static int[] SwitchCompat;
+			
+			public static int[] TabItem;
+			
+			public static int[] TabLayout;
+			
+			public static int[] TextAppearance;
+			
+			public static int[] TextInputLayout;
+			
+			public static int[] ThemeEnforcement;
+			
+			public static int[] Toolbar;
+			
+			public static int[] View;
+			
+			public static int[] ViewBackgroundHelper;
+			
+			public static int[] ViewStubCompat;
+		}
+		
+		public partial class Id {
+			
+			// aapt resource value: 0x7F080000
+			public const int toolbar = 2131230720;
+			
+			// aapt resource value: 0x7F080001
+			public const int cameraPreview = 2131230721;
+			
+			// aapt resource value: 0x7F080002
+			public const int faceOverlay = 2131230722;
+			
+			// aapt resource value: 0x7F080003
+			public const int centerFaceText = 2131230723;
+			
+			// aapt resource value: 0x7F080004
+			public const int facesizeError = 2131230724;
+			
+			// aapt resource value: 0x7F080005
+			public const int countDownText = 2131230725;
+			
+			// aapt resource value: 0x7F080006
+			public const int progger = 2131230726;
+			
+			// aapt resource value: 0x7F080007
+			public const int cancelButton = 2131230727;
+			
+			static Id() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Id() {
+			}
+		}
+		
+		public partial class Layout {
+			
+			// aapt resource value: 0x7F0C0001
+			public const int camera_layout = 2131492865;
+			
+			// aapt resource value: 0x7F0C0000
+			public const int toolbar = 2131492864;
+			
+			static Layout() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout() {
+			}
+		}
+		
+		public partial class String {
+			
+			// aapt resource value: 0x7F0F0000
+			public const int cancel = 2131689472;
+			
+			// aapt resource value: 0x7F0F0001
+			public const int exitapp = 2131689473;
+			
+			// aapt resource value: 0x7F0F0002
+			public const int exitmsg = 2131689474;
+			
+			// aapt resource value: 0x7F0F0003
+			public const int gallanor = 2131689475;
+			
+			// aapt resource value: 0x7F0F0004
+			public const int ok = 2131689476;
+			
+			// aapt resource value: 0x7F0F0005
+			public const int requestpermissioncameramsg = 2131689477;
+			
+			static String() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private String() {
+			}
 		}
 		
 		public class Xml {

@@ -114,6 +114,23 @@ namespace ElmeRo.ViewModels
             get { return true; }
         }
 
+        /// <summary>
+        /// The language page shows the kiosk picker only in kiosk mode.
+        /// </summary>
+        public bool ShowKioskRegion
+        {
+            get { return IsKioskMode; }
+        }
+
+        /// <summary>
+        /// The language buttons stay disabled until a kiosk is chosen, which public mode does not
+        /// need.
+        /// </summary>
+        public bool KioskHasValue
+        {
+            get { return IsPublicMode || !String.IsNullOrEmpty(_settingsService.KioskSelection); }
+        }
+
         #region LanguageProperties
         bool _IsEN;
 

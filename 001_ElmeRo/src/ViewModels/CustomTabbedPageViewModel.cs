@@ -1,5 +1,4 @@
 using Prism.Navigation;
-using Prism.Services;
 using ElmeRo.Contracts.Services.General;
 using ElmeRo.ViewModels.Base;
 using Syncfusion.SfRotator.XForms;

@@ -11,7 +11,7 @@ namespace ElmeRo.Views
             InitializeComponent();
             // Hands the XAML-created pad to the base class; must follow InitializeComponent, which
             // creates it.
-            base.padView = padView;
+            base.base_padView = padView;
         }
     }
 }

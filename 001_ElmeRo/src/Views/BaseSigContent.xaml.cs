@@ -80,7 +80,7 @@ namespace ElmeRo.Views
                 {
                     blob = await Task.Run<byte[]>(() =>
                     {
-                        return null;
+                        return (byte[])null;
                     });
                 }
 

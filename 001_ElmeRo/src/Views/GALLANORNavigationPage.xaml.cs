@@ -9,6 +9,7 @@ namespace ElmeRo.Views
         public GALLANORNavigationPage()
         {
             InitializeComponent();
+            Pushed += (sender, e) => SetBackButtonTitle(e.Page);
         }
 
         public GALLANORNavigationPage(Page root) : base(root)
@@ -16,12 +17,13 @@ namespace ElmeRo.Views
             InitializeComponent();
             // An empty title on the root gives pages pushed over it a back arrow with no text.
             NavigationPage.SetBackButtonTitle(root, "");
+            Pushed += (sender, e) => SetBackButtonTitle(e.Page);
 
         }
 
 
         /// <summary>
-        /// Pages pushed later need this call; only the root gets it in the constructor.
+        /// Applied to each page pushed later; the root gets it in the constructor.
         /// </summary>
         public void SetBackButtonTitle(Page page)
         {

@@ -12,7 +12,7 @@ namespace ElmeRo.Views
 			InitializeComponent ();
             // Named pad from XAML exists only after InitializeComponent; hand it to the base class
             // here.
-            base.padView = this.padView;
+            base.base_padView = this.padView;
 		}
     }
 }

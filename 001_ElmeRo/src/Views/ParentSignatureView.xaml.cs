@@ -1,4 +1,3 @@
-using ElmeRo.Base;
 using ElmeRo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,3 @@
-using ElmeRo.Model;
-using ElmeRo.Services.Interface;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -9,8 +9,8 @@ namespace ElmeRo.Views
     {
         public PhotoTipsView()
         {
-            // Button text comes only from the IsModal triggers, so it stays blank without a
-            // BindingContext.
+            // The button reads Accept; the IsModal trigger turns it to Close when opened from the
+            // menu.
             InitializeComponent();
         }
     }

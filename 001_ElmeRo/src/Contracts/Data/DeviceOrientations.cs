@@ -1,0 +1,9 @@
+namespace ElmeRo.Contracts.Data
+{
+    public enum DeviceOrientations
+    {
+        Undefined,
+        Landscape,
+        Portrait
+    }
+}

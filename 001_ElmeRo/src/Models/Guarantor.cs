@@ -1,0 +1,6 @@
+namespace ElmeRo.Models
+{
+    public class Guarantor : Person
+    {
+    }
+}

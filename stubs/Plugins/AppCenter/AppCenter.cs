@@ -1,0 +1,26 @@
+// Stand-in for Microsoft.AppCenter (with Analytics and Crashes): the types the app starts with; it sends nothing anywhere.
+using System;
+
+namespace Microsoft.AppCenter
+{
+    public static class AppCenter
+    {
+        public static void Start(string appSecret, params Type[] services)
+        {
+        }
+    }
+}
+
+namespace Microsoft.AppCenter.Analytics
+{
+    public static class Analytics
+    {
+    }
+}
+
+namespace Microsoft.AppCenter.Crashes
+{
+    public static class Crashes
+    {
+    }
+}
