@@ -1,6 +1,9 @@
 // The phone's part in starting the app on the stand-in device: launches MainActivity, then plays each line of standard input as a user action until it closes; the screen prints itself.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
+using Android.Graphics;
 using StandIn;
 
 namespace ElmeRo.Launcher
@@ -19,7 +22,8 @@ namespace ElmeRo.Launcher
             Phone.WaitIdle();
         }
 
-        /// <summary>tap X | type FIELD TEXT | date FIELD yyyy-MM-dd | press BUTTON | back | tab TITLE | swipe N | draw | arrow (FIELD may be "quoted").</summary>
+        /// <summary>tap X | type FIELD TEXT | date FIELD yyyy-MM-dd | press BUTTON | back | tab TITLE | swipe N | draw | arrow
+        /// | face [LEFT TOP RIGHT BOTTOM] (the one face before the camera, in sensor coordinates; none without them) | photo JPEG (FIELD may be "quoted").</summary>
         static void Do(string line)
         {
             var m = Regex.Match(line, "^(\\w+)\\s*(?:\"([^\"]*)\"|(\\S*))\\s*(.*)$");
@@ -36,6 +40,11 @@ namespace ElmeRo.Launcher
                 case "swipe": Finger.Swipe(int.Parse(all)); break;
                 case "draw": Finger.Draw(); break;
                 case "arrow": Finger.Arrow(); break;
+                case "face":
+                    var edges = all.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+                    Camera.Faces = edges.Length == 4 ? new List<(Rect, int)> { (new Rect(edges[0], edges[1], edges[2], edges[3]), 100) } : new List<(Rect, int)>();
+                    break;
+                case "photo": Camera.PhotoFile = all; break;
                 default: throw new ArgumentException("unknown action: " + line);
             }
         }

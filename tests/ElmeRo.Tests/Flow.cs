@@ -51,8 +51,8 @@ namespace ElmeRo.Tests
             Finger.Type("txtGuarEmail2", "mary@example.com");
         }
 
-        /// <summary>From the applicant's filled-in details to the camera page, through the pages of that applicant type.</summary>
-        public static void ToCamera(AppRun run, bool adult)
+        /// <summary>From the applicant's filled-in details to the camera page, through the pages of that applicant type; atGuide runs when the photo guide shows.</summary>
+        public static void ToCamera(AppRun run, bool adult, System.Action atGuide = null)
         {
             Finger.Tap("Proceed");
             if (adult)
@@ -78,7 +78,9 @@ namespace ElmeRo.Tests
             FillGuarantor();
             Finger.Tap("Proceed");
             run.WaitForPage("PhotoGuideView");
+            run.WaitForDialog("Information");
             Phone.Press("Continue");
+            atGuide?.Invoke();
             SwipeToEnd(((ViewModels.PhotoGuideViewModel)Finger.Visible.BindingContext).ImageCollection.Count);
             Finger.Tap("Proceed");
             run.WaitForPage("PhotoTipsView");
@@ -103,6 +105,7 @@ namespace ElmeRo.Tests
         /// <summary>From the photo's validation to the review page, accepting the photo and signing for the guarantor.</summary>
         public static void ToReview(AppRun run)
         {
+            run.WaitForDialog("Information");
             Phone.Press("Continue");
             SwipeToEnd(((ViewModels.PhotoValidationViewModel)Finger.Visible.BindingContext).ImageCollection.Count);
             Finger.Tap("Accept");
@@ -110,6 +113,17 @@ namespace ElmeRo.Tests
             Finger.Draw();
             Finger.Tap("BtnAcceptSig");
             run.WaitForPage("ReviewSubmissionView");
+        }
+
+        /// <summary>A whole application, from the app's start to the review page.</summary>
+        public static void Apply(AppRun run, string applicantType = "Adult", string dateOfBirth = "1990-01-01")
+        {
+            run.Start();
+            ToApplicantInfo(run, applicantType);
+            FillApplicant(dateOfBirth, adult: applicantType == "Adult");
+            ToCamera(run, adult: applicantType == "Adult");
+            TakePhoto(run);
+            ToReview(run);
         }
     }
 }
