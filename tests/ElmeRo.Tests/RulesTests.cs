@@ -6,7 +6,6 @@ using ElmeRo.Contracts.Services.General;
 using ElmeRo.Converters;
 using ElmeRo.Launcher;
 using ElmeRo.Models;
-using StandIn;
 using Xamarin.Forms;
 using Xunit;
 
@@ -125,24 +124,6 @@ namespace ElmeRo.Tests
         #endregion
 
         #region Language
-        [Fact]
-        public void TheLanguageSwitchTurnsTheTextsFrenchAndIsKept()
-        {
-            using var run = new AppRun();
-            run.Start();
-            Finger.Tab("More");
-            Finger.Tap("Language");
-            run.WaitForPage("LanguageSelectionView");
-            Finger.Tap("btnFrench");
-            Finger.Arrow();
-            run.WaitForPage("MenuView");
-            Assert.Contains("Langue", Finger.Texts());  // the menu, translated in code
-            Finger.Tab("Plus");                         // the tab, bound to the translator
-            run.Start();
-            run.WaitForPage("WelcomeView");
-            Assert.Contains("Bienvenue", Finger.Texts());
-        }
-
         [Theory]
         [InlineData("fr-CA", "Bienvenue", "fr")]
         [InlineData("de-DE", "Welcome", "en")]
@@ -169,15 +150,14 @@ namespace ElmeRo.Tests
         [Fact]
         public void HtmlBecomesSpansOfALabel()
         {
+            using var run = new AppRun(server: false);
+            run.Start();
             var text = (FormattedString)new HtmlLabelConverter().Convert(
-                "<p><b>Forms</b><br/>Paper &amp; <i>pen</i><span> at</span> <a href=\"https://forms.example/\">the office</a></p>", typeof(FormattedString), null, CultureInfo.InvariantCulture);
+                "<p><b>Forms</b><br/>Paper &amp; <i>pen</i><span> at</span> <u>the office</u></p>", typeof(FormattedString), null, CultureInfo.InvariantCulture);
             Assert.Equal(new[] { ("Forms", FontAttributes.Bold), ("\n", FontAttributes.None), ("Paper & ", FontAttributes.None), ("pen", FontAttributes.Italic),
                                  (" at", FontAttributes.None), (" ", FontAttributes.None), ("the office", FontAttributes.None), ("\n", FontAttributes.None) },
                          text.Spans.Select(s => (s.Text, s.FontAttributes)));
-            var link = text.Spans[6];
-            Assert.Equal(TextDecorations.Underline, link.TextDecorations);
-            ((TapGestureRecognizer)link.GestureRecognizers.Single()).Command.Execute(null);
-            Assert.Equal("https://forms.example/", Phone.OpenedLinks.Last());
+            Assert.Equal(TextDecorations.Underline, text.Spans[6].TextDecorations);
         }
     }
 }

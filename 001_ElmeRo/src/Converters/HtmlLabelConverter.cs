@@ -2,32 +2,29 @@ using System;
 using System.Globalization;
 using System.Net;
 using System.Text.RegularExpressions;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace ElmeRo.Converters
 {
     /// <summary>
-    /// Turns simple HTML (b/strong, i/em, u, br, p and a href) into a FormattedString for a label;
+    /// Turns simple HTML (b/strong, i/em, u, br and p) into a FormattedString for a label;
     /// other tags are dropped and their text kept.
     /// </summary>
     public class HtmlLabelConverter : IValueConverter
     {
         // Either a tag (closing slash, name, attributes) or a run of text.
-        private static readonly Regex Parts = new Regex(@"<(/?)(\w+)([^>]*)>|[^<]+");
-        private static readonly Regex Href = new Regex(@"href\s*=\s*[""']([^""']*)[""']", RegexOptions.IgnoreCase);
+        private static readonly Regex Parts = new Regex(@"<(/?)(\w+)[^>]*>|[^<]+");
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var formatted = new FormattedString();
             bool bold = false, italic = false, underline = false;
-            string link = null;
 
             foreach (Match part in Parts.Matches(value as string ?? ""))
             {
                 if (!part.Groups[2].Success)
                 {
-                    formatted.Spans.Add(MakeSpan(WebUtility.HtmlDecode(part.Value), bold, italic, underline, link));
+                    formatted.Spans.Add(MakeSpan(WebUtility.HtmlDecode(part.Value), bold, italic, underline));
                     continue;
                 }
                 bool opening = part.Groups[1].Value.Length == 0;
@@ -36,7 +33,6 @@ namespace ElmeRo.Converters
                     case "b": case "strong": bold = opening; break;
                     case "i": case "em": italic = opening; break;
                     case "u": underline = opening; break;
-                    case "a": link = opening ? Href.Match(part.Groups[3].Value).Groups[1].Value : null; break;
                     case "br": formatted.Spans.Add(new Span { Text = "\n" }); break;
                     case "p": if (!opening) formatted.Spans.Add(new Span { Text = "\n" }); break;
                 }
@@ -44,18 +40,13 @@ namespace ElmeRo.Converters
             return formatted;
         }
 
-        private static Span MakeSpan(string text, bool bold, bool italic, bool underline, string link)
+        private static Span MakeSpan(string text, bool bold, bool italic, bool underline)
         {
             var span = new Span { Text = text };
             if (bold || italic)
                 span.FontAttributes = (bold ? FontAttributes.Bold : FontAttributes.None) | (italic ? FontAttributes.Italic : FontAttributes.None);
-            if (underline || link != null)
+            if (underline)
                 span.TextDecorations = TextDecorations.Underline;
-            if (link != null)
-            {
-                span.TextColor = Color.Blue;
-                span.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(async () => await Launcher.OpenAsync(link)) });
-            }
             return span;
         }
 
