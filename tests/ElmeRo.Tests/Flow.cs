@@ -22,6 +22,15 @@ namespace ElmeRo.Tests
             run.WaitForPage("ApplicantInfoView");
         }
 
+        /// <summary>An adult's way from the welcome page to the signature page.</summary>
+        public static void ToApplicantSignature(AppRun run)
+        {
+            ToApplicantInfo(run, "Adult");
+            FillApplicant("1990-01-01", adult: true);
+            Finger.Tap("Proceed");
+            run.WaitForPage("ApplicantSignatureView");
+        }
+
         public static void FillApplicant(string dateOfBirth, bool adult, string first = "John", string last = "Smith")
         {
             Finger.Type("txtAppFirst", first);

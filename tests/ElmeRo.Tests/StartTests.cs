@@ -62,10 +62,7 @@ namespace ElmeRo.Tests
         {
             using var run = new AppRun();
             run.Start();
-            Flow.ToApplicantInfo(run, "Adult");
-            Flow.FillApplicant("1990-01-01", adult: true);
-            Finger.Tap("Proceed");
-            run.WaitForPage("ApplicantSignatureView");
+            Flow.ToApplicantSignature(run);
             Assert.Equal("Landscape", Phone.Orientation);
             Finger.Arrow();
             run.WaitForPage("ApplicantInfoView");
