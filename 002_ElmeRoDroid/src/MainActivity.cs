@@ -52,8 +52,8 @@ namespace ElmeRo.Droid
         {
             AppCenter.Start("<APP_CENTER_APP_SECRET>", typeof(Analytics), typeof(Crashes));
 
-            // ImportantForAutofill exists only from API 25 onward, so older devices skip it.
-            if (Build.VERSION.SdkInt >= BuildVersionCodes.NMr1)
+            // ImportantForAutofill exists only from API 26 onward, so older devices skip it.
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 Window.DecorView.ImportantForAutofill = ImportantForAutofill.NoExcludeDescendants;
             }

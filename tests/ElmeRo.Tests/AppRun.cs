@@ -1,6 +1,7 @@
 // Test host: a fresh stand-in phone with its own settings file, and the API stand-in on this machine.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using ElmeRo.Api;
@@ -22,9 +23,10 @@ namespace ElmeRo.Tests
 
         public string DataFolder => Path.Combine(_folder, "submissions");
 
-        /// <summary>A phone whose settings file is new; the API answers when server is true, and nothing listens when false.</summary>
-        public AppRun(bool server = true, string minimumVersion = "1.0")
+        /// <summary>A phone whose settings file is new, set to the device culture given (else the machine's); the API answers when server is true, and nothing listens when false.</summary>
+        public AppRun(bool server = true, string minimumVersion = "1.0", string deviceCulture = null)
         {
+            CultureInfo.DefaultThreadCurrentCulture = deviceCulture == null ? null : new CultureInfo(deviceCulture);
             Environment.SetEnvironmentVariable("ELMERO_SETTINGS", Path.Combine(_folder, "settings.json"));
             Environment.SetEnvironmentVariable("ELMERO_API", "http://127.0.0.1:9/");
             Camera.Faces = new List<(Android.Graphics.Rect, int)>();
@@ -50,10 +52,11 @@ namespace ElmeRo.Tests
         }
 
         /// <summary>Starts the app as the phone does; the camera permission is the device's answer from before.</summary>
-        public void Start(CameraPermission permission = CameraPermission.Granted)
+        public void Start(CameraPermission permission = CameraPermission.Granted, Android.OS.BuildVersionCodes sdk = Android.OS.BuildVersionCodes.R)
         {
             Phone.Reset();
             Phone.CameraPermission = permission;
+            Phone.SdkInt = sdk;
             Phone.Start<MainActivity>();
         }
 
@@ -83,6 +86,7 @@ namespace ElmeRo.Tests
             var crashes = Phone.Crashes.ToList();
             Phone.Reset();
             StopServer();
+            CultureInfo.DefaultThreadCurrentCulture = null;
             Directory.Delete(_folder, true);
             Assert.Empty(crashes);
         }

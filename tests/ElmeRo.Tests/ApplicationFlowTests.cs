@@ -29,8 +29,10 @@ namespace ElmeRo.Tests
                 Assert.Equal(guide, string.Join(" ", images));
                 Flow.SwipeToEnd(images.Count - 1);
                 Assert.False(IsEnabled("Proceed"), "Proceed before the last image");
+                Assert.True(ContentHasThePagesContext(), "the guide's content lacks its context");
             });
             Flow.TakePhoto(run);
+            Assert.True(ContentHasThePagesContext(), "the validation's content lacks its context");
             var validation = (PhotoValidationViewModel)Finger.Visible.BindingContext;
             Assert.Equal(optimal + ".jpg", validation.OptimalExample);
             Assert.Equal(lastCheck + ".jpg", validation.ImageCollection.Last().Image);
@@ -67,6 +69,9 @@ namespace ElmeRo.Tests
             Finger.Draw();
             Assert.True(IsEnabled("BtnAcceptSig"));
         }
+
+        /// <summary>Whether the visible page hands its view model down to its content.</summary>
+        static bool ContentHasThePagesContext() => Phone.OnMain(() => ((ContentPage)Finger.Visible).Content.BindingContext == Finger.Visible.BindingContext);
 
         /// <summary>Whether the visible page's button with that text or AutomationId is enabled.</summary>
         static bool IsEnabled(string textOrId) => Phone.OnMain(() =>

@@ -10,11 +10,14 @@ namespace ElmeRo.Tests
 {
     public class StartTests
     {
-        [Fact]
-        public void FirstStartAsksForTheCameraThenShowsTheTabsWithNoStatusDialog()
+        /// <summary>On Android 11 and on Android 7.1, which has no autofill setting for the window.</summary>
+        [Theory]
+        [InlineData(Android.OS.BuildVersionCodes.R)]
+        [InlineData(Android.OS.BuildVersionCodes.NMr1)]
+        public void FirstStartAsksForTheCameraThenShowsTheTabsWithNoStatusDialog(Android.OS.BuildVersionCodes sdk)
         {
             using var run = new AppRun();
-            run.Start(CameraPermission.NotAsked);
+            run.Start(CameraPermission.NotAsked, sdk);
             run.WaitForDialog("Allow ElmeRo to take pictures and record video?");
             Phone.Press("Allow");
             run.WaitForPage("WelcomeView");

@@ -11,12 +11,13 @@ namespace ElmeRo.Tests
     {
         const string Edit = "\uf303";  // the pencil of the review's edit buttons
 
+        /// <summary>The date of birth goes as yyyy/MM/dd whatever the phone's culture (de-DE writes dates with dots).</summary>
         [Theory]
-        [InlineData("Adult", "1990-01-01", "John", "APP_SIGDATA.png")]
-        [InlineData("Child", "2015-01-01", "Anne", "PAR_SIGDATA.png")]
-        public void AnApplicationIsStoredByTheServerWithItsFieldsAndFiles(string applicantType, string dateOfBirth, string signer, string signature)
+        [InlineData("Adult", "1990-01-01", "John", "APP_SIGDATA.png", "en-US")]
+        [InlineData("Child", "2015-01-01", "Anne", "PAR_SIGDATA.png", "de-DE")]
+        public void AnApplicationIsStoredByTheServerWithItsFieldsAndFiles(string applicantType, string dateOfBirth, string signer, string signature, string deviceCulture)
         {
-            using var run = new AppRun();
+            using var run = new AppRun(deviceCulture: deviceCulture);
             Flow.Apply(run, applicantType, dateOfBirth);
             Finger.Tap("Submit application");
             run.WaitForPage("ConfirmationView");

@@ -47,8 +47,8 @@ namespace ElmeRo.ViewModels
                 ImageCollection = photoGuideService.GetImagesForAdultGuide();
             }
 
-            // The page hands this command to its button, so CanExecute, not the IsEnabled
-            // binding, is what enables it.
+            // The page hands this command to its button, so CanExecute enables it, as the
+            // IsEnabled binding does.
             NextCommand = new Command(OnNext, () => NextIsEnabled);
         }
 

@@ -27,6 +27,7 @@ namespace ElmeRo.Views
         /// </summary>
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             // Dots are rebuilt each time a PhotoGuideViewModel context arrives, one per image, and
             // only the dot at the rotator's selected index starts highlighted.
             var viewModel = BindingContext as PhotoGuideViewModel;
@@ -34,6 +35,7 @@ namespace ElmeRo.Views
             if (BindingContext != null)
             {
                 rotator.ItemsSource = viewModel.ImageCollection;
+                rotatorThumb.Children.Clear();
 
                 for (int i = 0; i < viewModel.ImageCollection.Count; i++)
                 {

@@ -19,11 +19,13 @@ namespace ElmeRo.Views
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             var viewModel = BindingContext as PhotoValidationViewModel;
             if (BindingContext != null)
             {
                 this.ContentArea.BindingContext = viewModel;
                 rotator.ItemsSource = viewModel.ImageCollection;
+                rotatorThumb.Children.Clear();
                 // One dot per guidance image, in the same order, so the selection handler can
                 // address a dot by the rotator index.
                 for (int i = 0; i < viewModel.ImageCollection.Count; i++)

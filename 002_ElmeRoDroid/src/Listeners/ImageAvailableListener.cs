@@ -56,22 +56,22 @@ namespace ElmeRo.Droid.Listeners
                 buffer.Get(bytes);
 
 
-                using (var output = new FileOutputStream(mFile))
+                try
                 {
-                    try
+                    using (var output = new FileOutputStream(mFile))
                     {
                         output.Write(bytes);
                     }
-                    catch (System.IO.IOException e)
-                    {
-
-                    }
-                    finally
-                    {
-                        // The image is closed even when writing fails, so the reader can hand out
-                        // further images.
-                        mImage.Close();
-                    }
+                }
+                catch (Java.IO.IOException e)
+                {
+                    e.PrintStackTrace();
+                }
+                finally
+                {
+                    // The image is closed even when the file cannot be opened or written, so the
+                    // reader can hand out further images.
+                    mImage.Close();
                 }
             }
         }

@@ -6,13 +6,13 @@ namespace Android.OS
 {
     public sealed class Bundle : Java.Lang.Object { }
 
-    public enum BuildVersionCodes { NMr1 = 25, R = 30 }
+    public enum BuildVersionCodes { NMr1 = 25, O = 26, R = 30 }
 
     public static class Build
     {
         public static class VERSION
         {
-            public static BuildVersionCodes SdkInt => BuildVersionCodes.R;
+            public static BuildVersionCodes SdkInt => Phone.SdkInt;
         }
     }
 

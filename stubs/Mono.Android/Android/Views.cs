@@ -24,7 +24,14 @@ namespace Android.Views
         public Context Context { get; }
         public int Id { get; set; }
         public ViewStates Visibility { get; set; }
-        public ImportantForAutofill ImportantForAutofill { get; set; }
+        ImportantForAutofill _importantForAutofill;
+        /// <summary>Android has the method behind it from API 26 on; below, a call to it fails as a missing method does.</summary>
+        public ImportantForAutofill ImportantForAutofill
+        {
+            get => _importantForAutofill;
+            set => _importantForAutofill = Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O ? value
+                : throw new Java.Lang.Exception("java.lang.NoSuchMethodError: no method setImportantForAutofill on API " + (int)Android.OS.Build.VERSION.SdkInt);
+        }
         public ViewGroup Parent { get; internal set; }
         public int Left { get; private set; }
         public int Top { get; private set; }

@@ -1,4 +1,4 @@
-// Stand-in for java.io (Mono.Android's Java.IO): File and FileOutputStream over the host's file system.
+// Stand-in for java.io (Mono.Android's Java.IO): File and FileOutputStream over the host's file system, whose failures throw IOException.
 using System;
 using System.IO;
 
@@ -18,10 +18,23 @@ namespace Java.IO
     {
         readonly FileStream _stream;
 
-        public FileOutputStream(File file) { _stream = new FileStream(file.AbsolutePath, FileMode.Create, FileAccess.Write); }
+        public FileOutputStream(File file)
+        {
+            try { _stream = new FileStream(file.AbsolutePath, FileMode.Create, FileAccess.Write); }
+            catch (Exception e) when (e is System.IO.IOException || e is UnauthorizedAccessException) { throw new IOException(e.Message); }
+        }
 
-        public void Write(byte[] buffer) => _stream.Write(buffer, 0, buffer.Length);
+        public void Write(byte[] buffer)
+        {
+            try { _stream.Write(buffer, 0, buffer.Length); }
+            catch (System.IO.IOException e) { throw new IOException(e.Message); }
+        }
 
         protected override void Dispose(bool disposing) => _stream.Dispose();
+    }
+
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message) { }
     }
 }

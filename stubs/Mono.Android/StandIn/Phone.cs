@@ -1,4 +1,4 @@
-// Stand-in for the phone itself: its screen (lines on standard output and a list), its one main thread, dialogs and their buttons, the camera permission, started intents, opened links, the back key and the screen orientation.
+// Stand-in for the phone itself: its screen (lines on standard output and a list), its one main thread, dialogs and their buttons, its Android's API level, the camera permission, started intents, opened links, the back key and the screen orientation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,6 +38,8 @@ namespace StandIn
 
         public static Android.App.Activity Activity { get; private set; }
         public static CameraPermission CameraPermission { get; set; }
+        /// <summary>The API level of the phone's Android.</summary>
+        public static Android.OS.BuildVersionCodes SdkInt { get; set; } = Android.OS.BuildVersionCodes.R;
         public static string Busy { get; private set; }
         /// <summary>Set by the Forms platform: the page on the screen, worked out after each main-thread work item.</summary>
         public static Xamarin.Forms.Page VisiblePage { get; internal set; }
@@ -157,6 +159,7 @@ namespace StandIn
             Activity = null; VisiblePage = null; Busy = null;
             _orientation = "Portrait";
             CameraPermission = CameraPermission.NotAsked;
+            SdkInt = Android.OS.BuildVersionCodes.R;
             Xamarin.Forms.Application.Current = null;
             // A fresh phone is a fresh process: no subscriber of the last app hears the next one's messages.
             var clear = typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance);

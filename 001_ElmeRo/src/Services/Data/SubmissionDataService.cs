@@ -47,7 +47,7 @@ namespace ElmeRo.Services.Data
                     {new StringContent(ApplicantSubmission.ApplicantInfo.LastName), "AppFamilyName"},
                     { new StringContent(ApplicantSubmission.ApplicantInfo.IRSNumber), "AppNum" },
                     { new StringContent(ApplicantSubmission.ApplicantInfo.Email), "AppEmail" },
-                    { new StringContent( ApplicantSubmission.ApplicantInfo.DateOfBirth.Value.ToString("yyyy/MM/dd") ), "APPDOB" },
+                    { new StringContent( ApplicantSubmission.ApplicantInfo.DateOfBirth.Value.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture) ), "APPDOB" },
                     { new StringContent(ApplicantSubmission.ParentInfo.FirstName), "ParentGivenName" },
                     { new StringContent(ApplicantSubmission.ParentInfo.LastName), "ParentFamilyName" },
                     { new StringContent(ApplicantSubmission.ParentInfo.Email), "ParentEmail" },
@@ -61,7 +61,7 @@ namespace ElmeRo.Services.Data
                  };
 
             // The photo must be a StreamImageSource, or the cast throws.
-            Stream streamImage = await GetStreamFromImageSourceAsync((StreamImageSource)ApplicantSubmission.ApplicantInfo.Photo);
+            using Stream streamImage = await GetStreamFromImageSourceAsync((StreamImageSource)ApplicantSubmission.ApplicantInfo.Photo);
             byte[] photoData = GetImageStreamAsBytes(streamImage);
             form.Add(new ByteArrayContent(photoData, 0, photoData.Length), "APPPHOTODATA", "appPhoto.png");
             form.Add(new ByteArrayContent(ApplicantSubmission.GuarantorInfo.SignatureData, 0, ApplicantSubmission.GuarantorInfo.SignatureData.Length), "GUAR_SIGDATA", "guar_sig.png");
