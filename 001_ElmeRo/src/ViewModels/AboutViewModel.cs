@@ -199,7 +199,7 @@ namespace ElmeRo.ViewModels
             // IsFR is derived from IsEN so that both bindings refresh together.
             IsEN = true;
             IsFR = !IsEN;
-            NavigateToEULA();
+            RefreshTexts();
             
         }
 
@@ -209,14 +209,14 @@ namespace ElmeRo.ViewModels
             _languageService.SetCulture(new System.Globalization.CultureInfo(_languageService.Languages[1].ShortName));
             IsFR = true;
             IsEN = !IsFR;
-            NavigateToEULA();
+            RefreshTexts();
         }
 
         /// <summary>
         /// Tells the menu and the camera text to translate themselves, then invalidates the
         /// translator so bound strings are looked up again in the new culture.
         /// </summary>
-        void NavigateToEULA()
+        void RefreshTexts()
         {
             MessagingCenter.Send(this, "TranslateMenu");
             MessagingCenter.Send(this, "ResetCameraText");

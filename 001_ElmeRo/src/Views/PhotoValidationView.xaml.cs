@@ -76,7 +76,7 @@ namespace ElmeRo.Views
         /// </summary>
         private void Photo_SelectionChanged(object sender, Syncfusion.SfRotator.XForms.SelectedIndexChangedEventArgs e)
         {
-            var selectedItem = (sender as Syncfusion.SfRotator.XForms.SfRotator).SelectedIndex + 1;
+            var selectedPosition = (sender as Syncfusion.SfRotator.XForms.SfRotator).SelectedIndex + 1;
             var viewModel = BindingContext as PhotoValidationViewModel;
             foreach (var item in rotatorThumb.Children)
             {
@@ -86,7 +86,7 @@ namespace ElmeRo.Views
             var totalItems = viewModel.ImageCollection.Count;
             // Accept is enabled once and never disabled here, so swiping back after reaching the
             // last image keeps it enabled.
-            if (selectedItem >= totalItems)
+            if (selectedPosition >= totalItems)
             {
                 NextButton.IsEnabled = true;
             }

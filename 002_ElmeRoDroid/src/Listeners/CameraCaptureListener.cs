@@ -42,10 +42,10 @@ public class CameraCaptureListener : Android.Hardware.Camera2.CameraCaptureSessi
             // backgrounded, so none of these states is disturbed.
             if (!owner.capturingPhoto && !owner.ManualMode && !owner.BackGrounded)
             {
-                Java.Lang.Integer faceInt = (Java.Lang.Integer)result.Get(CaptureResult.StatisticsFaceDetectMode);
+                Java.Lang.Integer faceDetectMode = (Java.Lang.Integer)result.Get(CaptureResult.StatisticsFaceDetectMode);
                 Java.Lang.Object faces = result.Get(CaptureResult.StatisticsFaces);
                 // If either key is missing from the result, the screen is left as it is.
-                if (faces != null && faceInt != null)
+                if (faces != null && faceDetectMode != null)
                 {
                         Android.Hardware.Camera2.Params.Face[] faceArr = faces.ToArray<Android.Hardware.Camera2.Params.Face>();
                     // Only exactly one face counts; zero or several faces fall through to the hint

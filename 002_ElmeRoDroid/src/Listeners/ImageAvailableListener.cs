@@ -10,14 +10,14 @@ namespace ElmeRo.Droid.Listeners
         private Java.IO.File file;
         private readonly CameraPageRenderer owner;
 
-        public ImageAvailableListener(CameraPageRenderer fragment, Java.IO.File file)
+        public ImageAvailableListener(CameraPageRenderer owner, Java.IO.File file)
         {
-            if (fragment == null)
-                throw new ArgumentNullException(nameof(fragment));
+            if (owner == null)
+                throw new ArgumentNullException(nameof(owner));
             if (file == null)
                 throw new ArgumentNullException(nameof(file));
 
-            this.owner = fragment;
+            this.owner = owner;
             this.file = file;
         }
 
