@@ -15,10 +15,6 @@ namespace ElmeRo
 
 	public partial class App : PrismApplication
 	{
-        private void __InitComponentRuntime() {
-            Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(App));
-        }
-
 		protected override async void OnInitialized()
 		{
 			// Register before InitializeComponent so Syncfusion controls created from XAML find

@@ -146,7 +146,6 @@ namespace ElmeRo.Droid
 
             Android.App.AlertDialog.Builder dialog = new Android.App.AlertDialog.Builder(this);
 
-            string actionSheetTitle = this.GetString(Resource.String.exitapp);
             Android.App.AlertDialog alert = dialog.Create();
             alert.SetTitle(this.GetString(Resource.String.exitapp));
             alert.SetMessage(this.GetString(Resource.String.exitmsg));
@@ -171,7 +170,6 @@ namespace ElmeRo.Droid
         void ShowPermissionCameraRational()
         {
             Android.App.AlertDialog.Builder dialog = new Android.App.AlertDialog.Builder(this);
-            string actionSheetTitle = this.GetString(Resource.String.requestpermissioncameramsg);
 
             Android.App.AlertDialog alert = dialog.Create();
             alert.SetTitle(this.GetString(Resource.String.gallanor));

@@ -19,7 +19,7 @@ namespace Syncfusion.SfRotator.XForms
                 {
                     var rotator = (SfRotator)bindable;
                     rotator.ShowSelectedItem();
-                    rotator.SelectedIndexChanged?.Invoke(rotator, new SelectedIndexChangedEventArgs { Index = (int)newValue, Rotator = rotator });
+                    rotator.SelectedIndexChanged?.Invoke(rotator, new SelectedIndexChangedEventArgs { Index = (int)newValue });
                 });
 
         public SfRotator()
@@ -75,8 +75,6 @@ namespace Syncfusion.SfRotator.XForms
     public class SelectedIndexChangedEventArgs : EventArgs
     {
         public int Index { get; internal set; }
-
-        public SfRotator Rotator { get; internal set; }
     }
 
     public enum NavigationDirection { Horizontal }

@@ -78,10 +78,7 @@ namespace ElmeRo.Views
                 }
                 else
                 {
-                    blob = await Task.Run<byte[]>(() =>
-                    {
-                        return (byte[])null;
-                    });
+                    blob = null;
                 }
 
                 return blob;

@@ -27,8 +27,7 @@ namespace ElmeRo.Views
         /// </summary>
         public void SetBackButtonTitle(Page page)
         {
-            string title = "";
-                 NavigationPage.SetBackButtonTitle(page, title);
+            NavigationPage.SetBackButtonTitle(page, "");
         }
 
     }

@@ -75,10 +75,8 @@ namespace ElmeRo.Views
         {
             // One-based position, so on the last of three images it equals 3, which meets the
             // count and enables the button.
-            var selectedCrash = (sender as SfRotator).SelectedIndex + 1;
+            var selectedPosition = (sender as SfRotator).SelectedIndex + 1;
             var viewModel = BindingContext as PhotoGuideViewModel;
-
-            var selectedImage = viewModel.ImageCollection[e.Rotator.SelectedIndex];
 
 
             foreach (var item in rotatorThumb.Children)
@@ -86,11 +84,11 @@ namespace ElmeRo.Views
                 (item as RotatorDotsView).ThumbBorder = Color.FromHex("cccccc");
             }
 
-            ((rotatorThumb.Children[(int)e.Index]) as RotatorDotsView).ThumbBorder = Color.FromHex("005B99");
+            ((rotatorThumb.Children[e.Index]) as RotatorDotsView).ThumbBorder = Color.FromHex("005B99");
 
             var imageCount = viewModel.ImageCollection.Count;
             // Only ever sets the flag to true, so the button stays enabled after swiping back.
-            if (selectedCrash >= imageCount)
+            if (selectedPosition >= imageCount)
                 viewModel.NextIsEnabled = true;
             
         }

@@ -27,9 +27,6 @@ namespace ElmeRo.Droid.Helpers
         /// </summary>
         public override void Draw(Canvas canvas)
         {
-            var w = Bounds.Width();
-            var h = Bounds.Height();
-            var r = Math.Min(w, h) / 2;
             RectF square = new RectF(_rect);
             // A corner radius of 1 keeps the outline almost square; the paint only strokes, 5
             // pixels wide.

@@ -85,7 +85,7 @@ namespace ElmeRo.Services.Data
             // Stream here is the factory delegate, not the data; it is called with the token to
             // get a new stream.
             if (imageSource.Stream != null) {
-                return await ((StreamImageSource)imageSource).Stream(cancellationToken);
+                return await imageSource.Stream(cancellationToken);
             }
             return null;
         }
